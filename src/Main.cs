@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using ChartboostSDK;
 
 public class Main : MonoBehaviour {

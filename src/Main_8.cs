@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using com.ootii.Messages;
 using System.Collections;
 using System.Collections.Generic;
 using ChartboostSDK;
