@@ -142,9 +142,10 @@ public class Main : MonoBehaviour {
                 Title.GetComponent<TextMesh>().fontSize = 40;
             }
 
-            // messages is indexed by GamePlay.current, so any stage number outside 0 to 21 throws
-            // here and reaches the catch below.
+            // messages and Titles are indexed by GamePlay.current, so any stage number outside 0 to
+            // 21 throws here and reaches the catch below.
             Text.GetComponent<TextMesh>().text = messages[GamePlay.current];
+            Title.GetComponent<TextMesh>().text = Titles[GamePlay.current];
         }
         catch (System.Exception ex) {
             ExceptionReport.ShowAlert(ex.ToString(), ex.Message.ToString());

@@ -125,14 +125,14 @@ static class Scene
     }
 
     /// <summary>The clear that every level ends with: saved progress, analytics and the level screen.</summary>
-    public static void AssertCleared(int level)
+    public static void AssertCleared(int level, int maxLevel)
     {
         Host.Advance(2.1f);
         Assert.Equal("Level_Screen", Application.loadedLevelName);
         Assert.Equal(level + 1, PlayerPrefs.GetInt("curr_level"));
         Assert.Equal(level + 1, Home.curr_level);
         Assert.True(Home.level_clear);
-        Assert.Equal(level + 1, PlayerPrefs.GetInt("max_level"));
+        Assert.Equal(maxLevel, PlayerPrefs.GetInt("max_level"));
         Assert.Equal(new[] { "Level_" + level + "_Time", "Level_" + level + "_Clear" }, GA.API.Design.Events.Select(e => e.Key));
         Assert.Empty(Host.Errors);
     }
