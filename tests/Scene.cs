@@ -18,6 +18,7 @@ static class Scene
         Home.level_clear = false;
         Home.curr_level = 0;
         Key.can_open = false;
+        Layer16.zoom = false;
     }
 
     /// <summary>Sets a field as the scene's inspector would.</summary>
