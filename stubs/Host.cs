@@ -50,7 +50,8 @@ namespace StandIn
 
         public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
 
-        public static void Advance(float seconds) { Frames((int)System.Math.Ceiling(seconds / Step)); }
+        /// <summary>Lets that much game time pass, and one frame more for what was waiting on it.</summary>
+        public static void Advance(float seconds) { Frames((int)System.Math.Ceiling(seconds / Step) + 1); }
 
         public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
 

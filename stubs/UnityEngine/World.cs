@@ -99,11 +99,12 @@ namespace UnityEngine
             Time.time += step;
             Time.realtimeSinceStartup += step;
             var scene = objects.Where(g => g.InScene && g.activeInHierarchy).ToList();
-            foreach (var b in scene.SelectMany(Scripts).Where(b => b.enabled && !b.started).ToList())
-            {
-                b.started = true;
-                Send(b, "Start");
-            }
+            foreach (var b in scene.SelectMany(Scripts).ToList())
+                if (b.enabled && !b.started && !b.destroyed && b.gameObject.activeInHierarchy)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
             foreach (var body in scene.Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null && !r.isKinematic))
                 body.Move(step);
             mouse();
