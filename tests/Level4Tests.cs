@@ -83,7 +83,7 @@ public class Level4Tests
         var wrong = piece.transform.GetChild(0).gameObject;
         Scene.Click(piece);
         Assert.Equal(270, piece.transform.eulerAngles.z);
-        Host.Advance(0.15f);
+        Host.Advance(0.1f);
         Assert.True(wrong.Shown());
         Host.Advance(0.1f);
         Assert.False(wrong.Shown());
