@@ -40,15 +40,6 @@ public class Level1Tests
 
     static GameObject[] Dials() { return Host.FindAll("Box(Clone)"); }
 
-    static void Turn(GameObject dial, int clicks)
-    {
-        for (int i = 0; i < clicks; i++)
-        {
-            Scene.Click(dial);
-            Host.Advance(0.3f);
-        }
-    }
-
     void View(int stage) { Scene.Click(views[stage]); }
 
     /// <summary>Stages 0 to 14: the door, the clock, the hammer, the paper and the chest.</summary>
@@ -59,7 +50,7 @@ public class Level1Tests
         Scene.Click(back);
         At(1);
         Host.Advance(1.3f);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(2);
         View(2); View(3);
         At(4);
@@ -93,13 +84,6 @@ public class Level1Tests
         Assert.Equal(4, Dials().Length);
     }
 
-    void OpenTheChest()
-    {
-        var dials = Dials();
-        Turn(dials[0], 1); Turn(dials[1], 2); Turn(dials[2], 6); Turn(dials[3], 8);
-        Host.Frames(2);
-    }
-
     [Theory]
     [InlineData(1, 2)]
     [InlineData(4, 4)]
@@ -111,7 +95,7 @@ public class Level1Tests
         Assert.Equal("Hello,", title.GetComponent<TextMesh>().text);
         PlayToTheChest();
         Assert.Equal("Confused??", title.GetComponent<TextMesh>().text);
-        OpenTheChest();
+        Scene.Dial(1, 2, 6, 8);
         At(21);
         Assert.Empty(Dials());
         View(21);
@@ -149,8 +133,8 @@ public class Level1Tests
         GamePlay.current = 20;
         View(0);
         View(20);
+        Scene.Dial(1, 2, 6, 7);
         var dials = Dials();
-        Turn(dials[0], 1); Turn(dials[1], 2); Turn(dials[2], 6); Turn(dials[3], 7);
         At(14);
         View(14);
         Assert.Equal(dials, Dials());

@@ -50,25 +50,6 @@ public class Level2Tests
         Assert.Equal(new[] { ViewLayer[view] }, views.Where(v => v.activeSelf).Select(v => v.name));
     }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    /// <summary>Selects the item whose name starts so, wherever it sits in the inventory.</summary>
-    void Select(string item)
-    {
-        Host.Advance(1f);
-        Scene.Click(slots.First(s => s.Held() != null && s.Held().StartsWith(item)));
-    }
-
-    static GameObject[] Boxes() { return Host.FindAll("Box(Clone)"); }
-
-    static void Enter(params int[] digits)
-    {
-        var boxes = Boxes();
-        for (int i = 0; i < digits.Length; i++)
-            for (int n = 0; n < digits[i]; n++) Scene.Click(boxes[i]);
-        Host.Frames(3);
-    }
-
     [Theory]
     [InlineData(2, 3)]
     [InlineData(7, 7)]
@@ -77,76 +58,76 @@ public class Level2Tests
         Build();
         PlayerPrefs.SetInt("max_level", maxLevel);
         At(0);
-        Tap("shelf");
+        Scene.Click("shelf");
         At(1);
-        Tap("stick");
+        Scene.Click("stick");
         At(2);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(3);
-        Tap("Bed");
+        Scene.Click("Bed");
         At(4);
-        Tap("Layer4");
-        Tap("Layer5");
+        Scene.Click("Layer4");
+        Scene.Click("Layer5");
         At(6);
-        Select("candle");
-        Host.Press(KeyCode.Escape);
+        Scene.Select(slots, "candle");
+        Scene.Escape();
         At(4);
         Scene.Click(lamppost);
         Host.Advance(1f);
         Assert.Contains(slots, s => s.Held() == "lighted(Clone)");
         Assert.DoesNotContain(slots, s => s.Held() == "candle(Clone)");
-        Host.Press(KeyCode.Escape);
-        Tap("Candle");
+        Scene.Escape();
+        Scene.Click("Candle");
         At(8);
-        Select("lighted");
-        Tap("Layer7");
+        Scene.Select(slots, "lighted");
+        Scene.Click("Layer7");
         At(9);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(0);
         Assert.True(roomChange.activeSelf);
-        Tap("image");
+        Scene.Click("image");
         At(10);
-        Select("stick");
-        Tap("Layer9");
+        Scene.Select(slots, "stick");
+        Scene.Click("Layer9");
         At(11);
-        Tap("Layer10");
+        Scene.Click("Layer10");
         At(12);
-        Host.Press(KeyCode.Escape);
-        Tap("box");
+        Scene.Escape();
+        Scene.Click("box");
         At(13);
-        Select("key");
-        Tap("Layer12");
+        Scene.Select(slots, "key");
+        Scene.Click("Layer12");
         At(14);
-        Tap("Layer13");
+        Scene.Click("Layer13");
         At(15);
-        Host.Press(KeyCode.Escape);
-        Tap("Candle");
+        Scene.Escape();
+        Scene.Click("Candle");
         At(9);
-        Select("torn");
-        Tap("Layer8");
+        Scene.Select(slots, "torn");
+        Scene.Click("Layer8");
         At(16);
         Assert.True(main.number_got);
         Scene.Click(number);
         At(17);
-        Tap("Layer16");
+        Scene.Click("Layer16");
         At(23);
-        Enter(1, 1, 2, 8, 4);
+        Scene.Enter("Box(Clone)", 1, 1, 2, 8, 4);
         At(23);
         Scene.Click(back);
         At(17);
         Host.Frame();
-        Assert.Empty(Boxes());
-        Tap("Layer16");
-        Enter(1, 1, 2, 8, 5);
+        Assert.Empty(Host.FindAll("Box(Clone)"));
+        Scene.Click("Layer16");
+        Scene.Enter("Box(Clone)", 1, 1, 2, 8, 5);
         At(18);
-        Assert.Empty(Boxes());
-        Tap("Layer17");
+        Assert.Empty(Host.FindAll("Box(Clone)"));
+        Scene.Click("Layer17");
         At(19);
-        Host.Press(KeyCode.Escape);
-        Tap("Door");
+        Scene.Escape();
+        Scene.Click("Door");
         At(22);
-        Select("gold");
-        Tap("Layer22");
+        Scene.Select(slots, "gold");
+        Scene.Click("Layer22");
         At(21);
         Assert.All(slots, s => Assert.Null(s.Held()));
         Scene.AssertCleared(2, maxAfter);
@@ -157,29 +138,29 @@ public class Level2Tests
     {
         Build();
         Gameplay_2.current = 17;
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(1);
-        Host.Press(KeyCode.Escape);
-        Tap("Bed");
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
+        Scene.Click("Bed");
+        Scene.Escape();
         At(0);
-        Tap("shelf");
-        Tap("stick");
-        Host.Press(KeyCode.Escape);
+        Scene.Click("shelf");
+        Scene.Click("stick");
+        Scene.Escape();
         At(3);
-        Tap("Bed");
-        Tap("Layer4");
-        Tap("Layer5");
+        Scene.Click("Bed");
+        Scene.Click("Layer4");
+        Scene.Click("Layer5");
         At(6);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(4);
         Scene.Click(lamppost);
         Host.Advance(1f);
         Assert.DoesNotContain(slots, s => s.Held() == "lighted(Clone)");
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(3);
         Gameplay_2.current = 17;
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(2);
         Assert.Empty(Host.Errors);
     }
@@ -189,17 +170,17 @@ public class Level2Tests
     {
         Build();
         main.change_sprite_layer1 = main.number_got = true;
-        Tap("Candle");
+        Scene.Click("Candle");
         At(16);
         Scene.Click(number);
         At(16);
         Host.Advance(0.7f);
         Scene.Click(number);
         At(17);
-        Host.Press(KeyCode.Escape);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
+        Scene.Escape();
         main.gold_instantiated = true;
-        Tap("Candle");
+        Scene.Click("Candle");
         Scene.Click(number);
         At(19);
     }
@@ -211,15 +192,15 @@ public class Level2Tests
         var code = new GameObject("Code").AddComponent<Layer16>();
         code.Box = main.Box;
         code.Instantiate();
-        Assert.Equal(5, Boxes().Length);
+        Assert.Equal(5, Host.FindAll("Box(Clone)").Length);
         code.Instantiate();
-        Assert.Equal(5, Boxes().Length);
-        Enter(1, 1, 2, 8, 5);
+        Assert.Equal(5, Host.FindAll("Box(Clone)").Length);
+        Scene.Enter("Box(Clone)", 1, 1, 2, 8, 5);
         Host.Advance(0.5f);
         Assert.Equal(0, Gameplay_2.current);
         main.number_got = true;
         Host.Advance(0.5f);
         At(18);
-        Assert.Empty(Boxes());
+        Assert.Empty(Host.FindAll("Box(Clone)"));
     }
 }

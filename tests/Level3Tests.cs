@@ -52,27 +52,11 @@ public class Level3Tests
 
     void View(int view) { Scene.Click(views[view]); }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    void Select(string item)
-    {
-        Host.Advance(1f);
-        Scene.Click(slots.First(s => s.Held() == item));
-    }
-
     /// <summary>What drawing on the mask leaves in its camera's texture, then the mouse let go.</summary>
     void Paint(float share)
     {
         for (int i = 0; i < mask.pixels.Length * share; i++) mask.pixels[i] = new Color(1, 1, 1, 1);
         Host.Click(null);
-    }
-
-    static void Enter(params int[] digits)
-    {
-        var boxes = Host.FindAll("box");
-        for (int i = 0; i < digits.Length; i++)
-            for (int n = 0; n < digits[i]; n++) Scene.Click(boxes[i]);
-        Host.Advance(0.3f);
     }
 
     [Theory]
@@ -83,17 +67,17 @@ public class Level3Tests
         Build();
         PlayerPrefs.SetInt("max_level", maxLevel);
         At(0);
-        Tap("Bed");
+        Scene.Click("Bed");
         View(2);
         View(3);
         At(4);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(3);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(0);
         foreach (var shape in shapes) Scene.Tap(shape);
         Assert.Equal(new[] { "Shapes_Square", "Shapes_Circle", "Shapes_Triangle" }, slots.Take(3).Select(s => s.Held()));
-        Tap("Pot");
+        Scene.Click("Pot");
         At(9);
         Paint(0.5f);
         Assert.False(pentagon.activeSelf);
@@ -103,59 +87,60 @@ public class Level3Tests
         Assert.Equal(3, slots.Count(s => s.Held() != null));
         foreach (var shape in shapes)
         {
-            Select(shape.name);
+            Scene.Select(slots, shape.name);
             Scene.Click(pentagon);
             Assert.Equal("Layer_10", shape.transform.parent.parent.name);
         }
         Assert.True(main.potCompleted);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(9);
         Host.Advance(0.8f);
         At(10);
         View(10);
         At(11);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(0);
-        Tap("Bucket");
+        Scene.Click("Bucket");
         At(12);
-        Select("BucketHandle");
+        Scene.Select(slots, "BucketHandle");
         View(12);
         At(13);
-        Tap("WholeBucket");
+        Scene.Click("WholeBucket");
         At(0);
-        Tap("Barel_tabel");
+        Scene.Click("Barel_tabel");
         At(21);
-        Tap("Bucket_water");
+        Scene.Click("Bucket_water");
         At(14);
-        Select("Bucket");
+        Scene.Select(slots, "Bucket");
         View(14);
-        Select("BucketWithWater");
-        Host.Press(KeyCode.Escape);
+        Scene.Select(slots, "BucketWithWater");
+        Scene.Escape();
         At(0);
-        Tap("Fire");
+        Scene.Click("Fire");
         At(1);
         View(1);
         At(15);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(20);
-        Tap("Shield");
+        Scene.Click("Shield");
         At(16);
         View(16);
         At(17);
         Scene.Tap(key);
         Assert.Contains(slots, s => s.Held() == "Key");
-        Host.Press(KeyCode.Escape);
-        Tap("Drawer");
+        Scene.Escape();
+        Scene.Click("Drawer");
         At(18);
-        Select("Key");
+        Scene.Select(slots, "Key");
         View(18);
         At(19);
-        Host.Press(KeyCode.Escape);
-        Tap("Fire");
+        Scene.Escape();
+        Scene.Click("Fire");
         At(15);
         View(15);
         At(24);
-        Enter(5, 3, 9, 1, 2);
+        Scene.Enter("box", 5, 3, 9, 1, 2);
+        Host.Advance(0.2f);
         At(23);
         Assert.Empty(Host.FindAll("box"));
         Scene.AssertCleared(3, maxAfter);
@@ -166,17 +151,17 @@ public class Level3Tests
     {
         Build();
         main.fireExtinguished = true;
-        Tap("Fire");
+        Scene.Click("Fire");
         View(15);
         At(24);
-        Enter(5, 3, 9, 1, 2);
+        Scene.Enter("box", 5, 3, 9, 1, 2);
         At(24);
         Scene.Click(back);
         At(15);
         Host.Frame();
         Assert.Empty(Host.FindAll("box"));
         Assert.False(CodeVerification.zoom);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(20);
     }
 }

@@ -28,7 +28,7 @@ public class Level4Tests
         foreach (var hidden in new[] { 2, 12, 23 })
         {
             Main_4.current = hidden;
-            Host.Press(KeyCode.Escape);
+            Scene.Escape();
             Assert.False(back.Shown());
             Assert.Equal(hidden, Main_4.current);
         }
@@ -38,16 +38,16 @@ public class Level4Tests
         Scene.Click(back);
         Assert.Equal(0, Main_4.current);
         Main_4.current = 16;
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         Scene.Shows(views, 15);
         Main_4.current = 7;
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         Scene.Shows(views, 7);
         var quad = Scene.Obj("Quad").With<NewBehaviourScript>();
         quad.GetComponent<NewBehaviourScript>().start_lerp();
         Host.Frame();
         Assert.False(back.Shown());
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         Assert.Equal(7, Main_4.current);
         Host.Advance(5f);
         Assert.True(back.Shown());

@@ -39,26 +39,7 @@ public class Level5Tests
 
     void View(int view) { Scene.Click(views[view]); }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    void Select(string item)
-    {
-        Host.Advance(1f);
-        Scene.Click(slots.First(s => s.Held() != null && s.Held().StartsWith(item)));
-    }
-
     static GameObject[] Dials() { return Host.FindAll("Box(Clone)"); }
-
-    static void Dial(params int[] digits)
-    {
-        var dials = Dials();
-        for (int i = 0; i < digits.Length; i++)
-            for (int n = 0; n < digits[i]; n++)
-            {
-                Scene.Click(dials[i]);
-                Host.Advance(0.3f);
-            }
-    }
 
     [Theory]
     [InlineData(5, 6)]
@@ -69,54 +50,54 @@ public class Level5Tests
         PlayerPrefs.SetInt("max_level", maxLevel);
         At(0);
         Assert.False(back.Shown());
-        Tap("Web");
+        Scene.Click("Web");
         At(1);
-        Tap("broom");
+        Scene.Click("broom");
         At(2);
         View(2);
         At(4);
         Assert.False(GameObject.Find("Layer_1"));
         View(4);
         At(6);
-        Host.Press(KeyCode.Escape);
-        Tap("oil");
+        Scene.Escape();
+        Scene.Click("oil");
         At(7);
-        Select("broom");
+        Scene.Select(slots, "broom");
         View(7);
         At(8);
-        Host.Press(KeyCode.Escape);
-        Tap("Woods");
+        Scene.Escape();
+        Scene.Click("Woods");
         View(9);
         View(10);
         View(11);
         At(12);
-        Host.Press(KeyCode.Escape);
-        Tap("Chest");
+        Scene.Escape();
+        Scene.Click("Chest");
         At(14);
         View(14);
         At(15);
-        Dial(8, 2, 3, 9, 5);
+        Scene.Dial(8, 2, 3, 9, 5);
         Host.Frames(2);
         At(16);
         Assert.Empty(Dials());
         Assert.False(back.Shown());
         View(16);
         At(17);
-        Select("Woods");
-        Select("Screw");
+        Scene.Select(slots, "Woods");
+        Scene.Select(slots, "Screw");
         Assert.Equal(3, slots.Count(s => s.Held() != null));
-        Select("Hammer");
+        Scene.Select(slots, "Hammer");
         Host.Frame();
         Assert.Contains(slots, s => s.Held() == "ham_scre");
-        Select("Woods");
-        Select("ham_scre");
+        Scene.Select(slots, "Woods");
+        Scene.Select(slots, "ham_scre");
         Host.Frame();
         Assert.Equal(new[] { "woo_scre_ham" }, slots.Select(s => s.Held()).Where(h => h != null));
         Assert.Equal(Scene.Res("Level5/woo_scre_ham"), GameObject.Find("woo_scre_ham").Sprite());
-        Host.Press(KeyCode.Escape);
-        Tap("Steps");
+        Scene.Escape();
+        Scene.Click("Steps");
         At(18);
-        Select("woo_scre_ham");
+        Scene.Select(slots, "woo_scre_ham");
         View(18);
         At(19);
         Assert.False(back.Shown());
@@ -127,19 +108,19 @@ public class Level5Tests
     public void The_lock_needs_the_code_at_rest_and_the_oil_and_makes_new_dials_on_return()
     {
         Build();
-        Tap("Chest");
+        Scene.Click("Chest");
         View(14);
-        Dial(8, 2, 3, 9, 5);
+        Scene.Dial(8, 2, 3, 9, 5);
         At(15);
-        Host.Press(KeyCode.Escape);
+        Scene.Escape();
         At(0);
         Host.Frame();
         Assert.Empty(Dials());
-        Tap("Chest");
+        Scene.Click("Chest");
         View(14);
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Dials().Select(d => d.GetComponent<Rotate_number>().number));
         main.oil_rubbed = true;
-        Dial(8, 2, 3, 9, 4);
+        Scene.Dial(8, 2, 3, 9, 4);
         At(15);
         Scene.Click(Dials()[4]);
         At(15);

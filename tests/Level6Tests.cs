@@ -35,49 +35,35 @@ public class Level6Tests
 
     void View(int view) { Scene.Click(views[view]); }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    static void Escape() { Host.Press(KeyCode.Escape); }
-
-    static GameObject[] Boxes() { return Host.FindAll("Number_box(Clone)"); }
-
-    static void Enter(params int[] digits)
-    {
-        var boxes = Boxes();
-        for (int i = 0; i < digits.Length; i++)
-            for (int n = 0; n < digits[i]; n++) Scene.Click(boxes[i]);
-        Host.Frames(2);
-    }
-
     /// <summary>Both numbers, the box and the vessel, with back on the way.</summary>
     void SeeTheClues()
     {
-        Tap("Barrel1");
+        Scene.Click("Barrel1");
         View(1);
         At(2);
-        Escape();
+        Scene.Escape();
         At(1);
-        Escape();
-        Tap("Barrel2");
+        Scene.Escape();
+        Scene.Click("Barrel2");
         View(5);
         At(6);
-        Escape();
+        Scene.Escape();
         At(5);
-        Escape();
-        Tap("Box");
+        Scene.Escape();
+        Scene.Click("Box");
         View(3);
         At(4);
-        Escape();
-        Tap("Cupboard");
+        Scene.Escape();
+        Scene.Click("Cupboard");
         View(7);
         At(8);
-        Escape();
+        Scene.Escape();
         At(0);
     }
 
     void TakeTheKeyAndOpenTheChest()
     {
-        Tap("Sack");
+        Scene.Click("Sack");
         View(9);
         At(10);
         Assert.Equal(main.Layer18, views[0].Sprite());
@@ -85,8 +71,8 @@ public class Level6Tests
         At(11);
         Host.Advance(1f);
         Assert.Equal("Key", slots[0].Held());
-        Escape();
-        Tap("Chest");
+        Scene.Escape();
+        Scene.Click("Chest");
         At(12);
         Scene.Click(slots[0]);
         View(12);
@@ -116,15 +102,15 @@ public class Level6Tests
         View(13);
         Host.Advance(1f);
         Assert.Equal(8, skull.transform.position.y);
-        Escape();
-        Tap("Window");
+        Scene.Escape();
+        Scene.Click("Window");
         View(14);
         At(15);
-        Enter(1, 4, 5, 8, 9);
+        Scene.Enter("Number_box(Clone)", 1, 4, 5, 8, 9);
         Assert.Equal(16, Main_6.current);
         Host.Advance(0.1f);
         At(16);
-        Assert.Empty(Boxes());
+        Assert.Empty(Host.FindAll("Number_box(Clone)"));
         Scene.AssertCleared(6, maxAfter);
     }
 
@@ -133,14 +119,14 @@ public class Level6Tests
     {
         Build();
         SeeTheClues();
-        Tap("Window");
+        Scene.Click("Window");
         View(14);
-        Enter(1, 4, 5, 8, 9);
+        Scene.Enter("Number_box(Clone)", 1, 4, 5, 8, 9);
         At(15);
-        Escape();
+        Scene.Escape();
         At(0);
         Host.Frame();
-        Assert.Empty(Boxes());
+        Assert.Empty(Host.FindAll("Number_box(Clone)"));
     }
 
     [Fact]

@@ -42,16 +42,6 @@ public class Level7Tests
 
     void View(int view) { Scene.Click(views[view]); }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    static void Escape() { Host.Press(KeyCode.Escape); }
-
-    void Select(string item)
-    {
-        Host.Advance(1f);
-        Scene.Click(slots.First(s => s.Held() == item));
-    }
-
     Transform Ring(int view, string ring) { return views[view].transform.Find(ring); }
 
     /// <summary>Turns a ring of the key view in 60 degree steps until it reads 0.</summary>
@@ -60,21 +50,9 @@ public class Level7Tests
         while (Ring(18, ring).eulerAngles.z != 0) Scene.Click(Ring(18, ring).gameObject);
     }
 
-    static void Dial(params int[] digits)
-    {
-        var dials = Host.FindAll("Box(Clone)");
-        for (int i = 0; i < digits.Length; i++)
-            for (int n = 0; n < digits[i]; n++)
-            {
-                Scene.Click(dials[i]);
-                Host.Advance(0.3f);
-            }
-        Host.Frames(2);
-    }
-
     void OpenTheKeyView()
     {
-        Tap("Key");
+        Scene.Click("Key");
         At(16);
         View(16);
         At(17);
@@ -93,26 +71,26 @@ public class Level7Tests
         Build();
         PlayerPrefs.SetInt("max_level", maxLevel);
         At(0);
-        Tap("Drum");
+        Scene.Click("Drum");
         for (int view = 1; view < 7; view++) View(view);
         At(7);
-        Escape();
-        Tap("Bucket");
+        Scene.Escape();
+        Scene.Click("Bucket");
         At(8);
         View(8);
         At(9);
-        Select("page1_inventory");
-        Select("page2_inventory");
-        Select("page0");
+        Scene.Select(slots, "page1_inventory");
+        Scene.Select(slots, "page2_inventory");
+        Scene.Select(slots, "page0");
         Assert.True(page.activeSelf);
         Assert.Equal(Scene.Res("Level7/page0"), GameObject.Find("page0").Sprite());
-        Escape();
+        Scene.Escape();
         At(9);
         Scene.Click(page);
         Assert.False(page.activeSelf);
-        Escape();
+        Scene.Escape();
         At(16);
-        Escape();
+        Scene.Escape();
         At(0);
         OpenTheKeyView();
         Solve("1");
@@ -123,13 +101,13 @@ public class Level7Tests
         Assert.True(keyGold.activeSelf);
         Scene.Tap(keyGold);
         Assert.Contains(slots, s => s.Held() == "key1_inventory");
-        Escape();
-        Escape();
-        Tap("Chest");
+        Scene.Escape();
+        Scene.Escape();
+        Scene.Click("Chest");
         At(10);
         View(10);
         At(11);
-        Dial(1, 4, 6, 2, 7);
+        Scene.Dial(1, 4, 6, 2, 7);
         At(12);
         Assert.Empty(Host.FindAll("Box(Clone)"));
         View(12);
@@ -139,13 +117,13 @@ public class Level7Tests
         Assert.True(skull.Child("Part4"));
         Scene.Tap(views[13].transform.GetChild(0).gameObject);
         At(14);
-        Select("key1_inventory");
-        Select("key2_inventory");
+        Scene.Select(slots, "key1_inventory");
+        Scene.Select(slots, "key2_inventory");
         Assert.Equal(Scene.Res("Gold_key"), GameObject.Find("key0").Sprite());
-        Escape();
-        Tap("Door");
+        Scene.Escape();
+        Scene.Click("Door");
         At(19);
-        Select("key0");
+        Scene.Select(slots, "key0");
         View(19);
         At(20);
         Scene.AssertCleared(7, maxAfter);
@@ -155,11 +133,11 @@ public class Level7Tests
     public void The_lock_stays_shut_before_both_page_halves_and_back_removes_its_dials()
     {
         Build();
-        Tap("Chest");
+        Scene.Click("Chest");
         View(10);
-        Dial(1, 4, 6, 2, 7);
+        Scene.Dial(1, 4, 6, 2, 7);
         At(11);
-        Escape();
+        Scene.Escape();
         At(10);
         Host.Frame();
         Assert.Empty(Host.FindAll("Box(Clone)"));
@@ -179,12 +157,12 @@ public class Level7Tests
         Solve("1");
         Host.Advance(2.1f);
         Assert.True(keyGold.activeSelf);
-        Escape();
+        Scene.Escape();
         At(16);
-        Escape();
-        Tap("Bucket");
+        Scene.Escape();
+        Scene.Click("Bucket");
         View(8);
-        Escape();
+        Scene.Escape();
         At(16);
     }
 }

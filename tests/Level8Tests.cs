@@ -46,16 +46,6 @@ public class Level8Tests
 
     void View(int view) { Scene.Click(views[view]); }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    static void Escape() { Host.Press(KeyCode.Escape); }
-
-    void Select(string item)
-    {
-        Host.Advance(1f);
-        Scene.Click(slots.First(s => s.Held() == item));
-    }
-
     [Theory]
     [InlineData(8, 9)]
     [InlineData(10, 10)]
@@ -64,21 +54,21 @@ public class Level8Tests
         Build();
         PlayerPrefs.SetInt("max_level", maxLevel);
         At(0);
-        Tap("Page");
+        Scene.Click("Page");
         At(1);
-        Escape();
-        Tap("Magnet");
+        Scene.Escape();
+        Scene.Click("Magnet");
         At(2);
         View(2);
         At(3);
-        Escape();
-        Tap("Sack");
+        Scene.Escape();
+        Scene.Click("Sack");
         At(8);
         View(8);
         View(9);
         At(10);
         Assert.True(back.Shown());
-        Select("magnet_inventory");
+        Scene.Select(slots, "magnet_inventory");
         Assert.True(magnet.activeSelf);
         Assert.False(back.Shown());
         Host.Drag(magnet, new Vector2(72, -36), new Vector2(72, -36));
@@ -90,10 +80,10 @@ public class Level8Tests
         Assert.False(magnet);
         Assert.Equal("Key_inventory", slots[0].Held());
         Assert.True(back.Shown());
-        Escape();
-        Tap("Chest");
+        Scene.Escape();
+        Scene.Click("Chest");
         At(4);
-        Select("Key_inventory");
+        Scene.Select(slots, "Key_inventory");
         View(4);
         At(5);
         View(5);
@@ -109,16 +99,16 @@ public class Level8Tests
         Assert.Equal(0, quad.GetComponent<Renderer>().material.color.a);
         View(6);
         At(7);
-        Escape();
-        Tap("Image");
+        Scene.Escape();
+        Scene.Click("Image");
         At(11);
-        Tap("Point1");
+        Scene.Click("Point1");
         Assert.Null(views[11].Sprite());
-        Select("crowbar_inventory");
-        Tap("Point1");
+        Scene.Select(slots, "crowbar_inventory");
+        Scene.Click("Point1");
         Assert.Equal(main.Layer13, views[11].Sprite());
         At(11);
-        Tap("Point2");
+        Scene.Click("Point2");
         At(12);
         Scene.AssertCleared(8, maxAfter);
     }

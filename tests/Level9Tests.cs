@@ -56,16 +56,6 @@ public class Level9Tests
 
     void View(int view) { Scene.Click(views[view]); }
 
-    static void Tap(string name) { Scene.Click(name); }
-
-    static void Escape() { Host.Press(KeyCode.Escape); }
-
-    void Select(string item)
-    {
-        Host.Advance(1f);
-        Scene.Click(slots.First(s => s.Held() == item));
-    }
-
     /// <summary>Pushes a block to the right with the mouse, then holds it until it stops.</summary>
     static void Slide(GameObject block)
     {
@@ -76,21 +66,21 @@ public class Level9Tests
 
     void PlayToTheBlocks()
     {
-        Tap("image_box");
+        Scene.Click("image_box");
         At(1);
         foreach (var tile in tiles)
             while (tile.transform.localEulerAngles.z != 0) Scene.Click(tile);
         Host.Advance(1f);
         At(2);
         View(2);
-        Select("key");
-        Tap("Door");
+        Scene.Select(slots, "key");
+        Scene.Click("Door");
         At(3);
         View(3);
         At(4);
         View(4);
         At(6);
-        Tap("Table");
+        Scene.Click("Table");
         At(5);
         foreach (var letter in letters.Take(7)) Scene.Click(letter);
         Assert.Equal("1_obj", letters[0].transform.parent.name);
@@ -129,8 +119,8 @@ public class Level9Tests
         Host.Advance(1f);
         At(13);
         View(13);
-        Select("golden");
-        Tap("Door_4");
+        Scene.Select(slots, "golden");
+        Scene.Click("Door_4");
         At(14);
         Scene.AssertCleared(9, maxAfter);
     }
@@ -144,7 +134,7 @@ public class Level9Tests
         Host.Advance(5f);
         At(9);
         Slide(blocks[6]);
-        Escape();
+        Scene.Escape();
         At(8);
         Host.Advance(5f);
         At(8);
@@ -155,10 +145,10 @@ public class Level9Tests
     {
         Build();
         Main_9.current = 5;
-        Escape();
+        Scene.Escape();
         At(4);
         View(4);
-        Tap("Table");
+        Scene.Click("Table");
         At(5);
         var start = letters[8].transform.position;
         Scene.Click(letters[8]);
@@ -169,7 +159,7 @@ public class Level9Tests
         foreach (var pair in new[] { (1, 0), (2, 0), (6, 4), (9, 8), (12, 11), (13, 11), (3, 3), (11, 11) })
         {
             Main_9.current = pair.Item1;
-            Escape();
+            Scene.Escape();
             Assert.Equal(pair.Item2, Main_9.current);
         }
     }

@@ -118,6 +118,37 @@ static class Scene
     public static void Click(GameObject g) { Host.Click(g); }
     public static void Click(string name) { Host.Click(GameObject.Find(name)); }
 
+    public static void Escape() { Host.Press(KeyCode.Escape); }
+
+    /// <summary>Once the items have flown in, clicks the slot holding the one whose name starts so.</summary>
+    public static void Select(GameObject[] slots, string item)
+    {
+        Host.Advance(1f);
+        Host.Click(slots.First(s => s.Held() != null && s.Held().StartsWith(item)));
+    }
+
+    /// <summary>Turns the dials (the Box prefab's copies) to the digits, letting each turn end.</summary>
+    public static void Dial(params int[] digits)
+    {
+        var dials = Host.FindAll("Box(Clone)");
+        for (int i = 0; i < digits.Length; i++)
+            for (int n = 0; n < digits[i]; n++)
+            {
+                Host.Click(dials[i]);
+                Host.Advance(0.3f);
+            }
+        Host.Frames(2);
+    }
+
+    /// <summary>Clicks each of the number boxes of that name up to its digit.</summary>
+    public static void Enter(string boxes, params int[] digits)
+    {
+        var found = Host.FindAll(boxes);
+        for (int i = 0; i < digits.Length; i++)
+            for (int n = 0; n < digits[i]; n++) Host.Click(found[i]);
+        Host.Frames(2);
+    }
+
     /// <summary>Clicks the object, then lets a second of frames pass.</summary>
     public static void Tap(GameObject g)
     {
