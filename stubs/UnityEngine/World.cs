@@ -66,15 +66,20 @@ namespace UnityEngine
         {
             bool now = g.activeInHierarchy;
             if (was == now || !g.InScene) return;
-            foreach (var o in Subtree(g))
-            {
-                if (o != g && !o.activeSelf) continue;
+            foreach (var o in Subtree(g).Where(o => ActiveUpTo(o, g)))
                 foreach (var b in Scripts(o))
                 {
                     if (now) Wake(b);
-                    else if (b.enabled) Send(b, "OnDisable");
+                    else if (b.enabled && b.awoken) Send(b, "OnDisable");
                 }
-            }
+        }
+
+        /// <summary>Whether the object and its parents below top are active themselves.</summary>
+        static bool ActiveUpTo(GameObject o, GameObject top)
+        {
+            for (var t = o.transform; t.gameObject != top; t = t.parent)
+                if (!t.gameObject.activeSelf) return false;
+            return true;
         }
 
         /// <summary>Runs a coroutine to its next yield; false when it has ended.</summary>
@@ -142,7 +147,7 @@ namespace UnityEngine
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
             foreach (var o in Subtree(g).ToList())
             {
-                foreach (var b in Scripts(o))
+                foreach (var b in Scripts(o).Where(b => b.awoken))
                 {
                     if (b.enabled && o.activeInHierarchy) Send(b, "OnDisable");
                     Send(b, "OnDestroy");
