@@ -23,11 +23,12 @@ public class Level1Tests
         title = new GameObject("Title").With<TextMesh>();
         text = new GameObject("Text").With<TextMesh>();
         views = Scene.Views<GamePlay>(main, Stages);
-        foreach (var f in new[] { "Title", "Text" }) Scene.Inspect(main, f, GameObject.Find(f));
+        main.Title = title;
+        main.Text = text;
         main.Skull_bg = skull;
-        main.Hammer_mouth = Scene.Prefab<SpriteRenderer>("hammer_mouth");
-        main.Handle = Scene.Prefab<SpriteRenderer>("handle");
-        main.goldkey = Scene.Prefab<SpriteRenderer>("goldkey");
+        main.Hammer_mouth = Scene.Prefab("hammer_mouth");
+        main.Handle = Scene.Prefab("handle");
+        main.goldkey = Scene.Prefab("goldkey");
         main.Box = Scene.Prefab<Rotate_number>("Box");
         Host.Frame();
     }

@@ -88,15 +88,16 @@ static class Scene
         return back.With<T>();
     }
 
-    /// <summary>A prefab kept out of the scene, with the script it carries.</summary>
-    public static GameObject Prefab<T>(string name) where T : Component, new()
+    /// <summary>A sprite prefab kept out of the scene.</summary>
+    public static GameObject Prefab(string name)
     {
         var p = Host.Prefab(name);
         p.AddComponent<SpriteRenderer>();
         p.AddComponent<BoxCollider2D>();
-        p.AddComponent<T>();
         return p;
     }
+
+    public static GameObject Prefab<T>(string name) where T : Component, new() { return Prefab(name).With<T>(); }
 
     /// <summary>The skull board: Black and the five parts, hidden.</summary>
     public static GameObject Skull()
