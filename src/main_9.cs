@@ -587,9 +587,9 @@ public class Main_9 : MonoBehaviour
             {
                 current = 10;
                 SetSprite();
+                PlayerPrefs.SetInt("puzzle", 3);
             }
         }
-        PlayerPrefs.SetInt("puzzle", 3);
     }
 
     IEnumerator puzzle4_solved()

@@ -109,6 +109,7 @@ public class Level9Tests
         Assert.All(blocks.Skip(3), b => Assert.True(b.transform.position.x > 0.29f));
         Host.Advance(5f);
         At(10);
+        Assert.Equal(3, PlayerPrefs.GetInt("puzzle"));
         View(10);
         View(11);
         At(12);
@@ -118,6 +119,7 @@ public class Level9Tests
         Assert.Equal(0, Flipped());
         Host.Advance(1f);
         At(13);
+        Assert.Equal(4, PlayerPrefs.GetInt("puzzle"));
         View(13);
         Scene.Select(slots, "golden");
         Scene.Click("Door_4");
@@ -133,11 +135,13 @@ public class Level9Tests
         foreach (var block in blocks.Skip(3).Take(3)) Slide(block);
         Host.Advance(5f);
         At(9);
+        Assert.Equal(2, PlayerPrefs.GetInt("puzzle"));
         Slide(blocks[6]);
         Scene.Escape();
         At(8);
         Host.Advance(5f);
         At(8);
+        Assert.Equal(2, PlayerPrefs.GetInt("puzzle"));
     }
 
     [Fact]
