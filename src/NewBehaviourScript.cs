@@ -34,4 +34,10 @@ public class NewBehaviourScript : MonoBehaviour {
 			ExceptionReport.ShowAlert (ex.ToString (), ex.Message.ToString ());
 		}
 	}
+
+	// A fade whose object goes with its scene is over.
+	void OnDestroy () {
+		if (lerp)
+			Allow_back = true;
+	}
 }
