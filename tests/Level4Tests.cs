@@ -53,10 +53,9 @@ public class Level4Tests
         Assert.True(back.Shown());
         Assert.Equal(0, quad.GetComponent<Renderer>().material.color.a);
         // Restart pressed during a fade: the fade goes with its scene, and the next level's back shows.
-        Scene.Obj("Quad").With<NewBehaviourScript>().GetComponent<NewBehaviourScript>().start_lerp();
+        quad.GetComponent<NewBehaviourScript>().start_lerp();
         Host.Frame();
         Scene.Click(Scene.Obj("Restart").With<Restart>());
-        Host.Frame();
         Build();
         Main_4.current = 5;
         Host.Frame();
