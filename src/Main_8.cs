@@ -154,12 +154,12 @@ public class Main_8 : MonoBehaviour {
 			};
 			Chest.GetComponent<Object_Listener> ().OnObjectOnMouseUpAsButton += delegate() {
 				// The chest scene depends on what is already taken: both skull and crowbar go to
-				// 7, skull only to 6, crowbar only to 5, neither to 4.
+				// 7, skull only to 6, crowbar only or a chest opened with the key to 5, neither to 4.
 				if (skull_instantiated && crowbar_instantiated) {
 					current = 7;
 				} else if (skull_instantiated) {
 					current = 6;
-				} else if (crowbar_instantiated) {
+				} else if (crowbar_instantiated || Key_inventory == null) {
 					current = 5;
 				} else {
 					current = 4;

@@ -86,6 +86,9 @@ public class Level8Tests
         Scene.Select(slots, "Key_inventory");
         View(4);
         At(5);
+        Scene.Escape();
+        Scene.Click("Chest");
+        At(5);
         View(5);
         At(6);
         Assert.Equal(1, PlayerPrefs.GetInt("skull4"));
