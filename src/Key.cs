@@ -40,7 +40,7 @@ public class Key : MonoBehaviour {
 
 					// A key in Circle1 or Circle2 merges when the key in the other circle is
 					// already active.
-					if ((a == 2 && GameObject.Find ("Circle1").transform.FindChild ("Key(Clone)").GetComponent<Key> ().Active) || (a == 1 && GameObject.Find ("Circle2").transform.childCount > 0 && GameObject.Find ("Circle2").transform.FindChild ("Key(Clone)").GetComponent<Key> ().Active)) {
+					if ((a == 2 && GameObject.Find ("Circle1").transform.childCount > 0 && GameObject.Find ("Circle1").transform.FindChild ("Key(Clone)").GetComponent<Key> ().Active) || (a == 1 && GameObject.Find ("Circle2").transform.childCount > 0 && GameObject.Find ("Circle2").transform.FindChild ("Key(Clone)").GetComponent<Key> ().Active)) {
 						Active = true;
 						// Destroy takes effect after this frame, so the code below still runs.
 						Destroy (this.gameObject);

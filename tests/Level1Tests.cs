@@ -155,7 +155,12 @@ public class Level1Tests
         Build();
         var key = Scene.Prefab<Key>("Key");
         var halves = slots.Select(s => (GameObject)Object.Instantiate(key)).ToArray();
-        for (int i = 0; i < 2; i++) halves[i].transform.parent = slots[i].transform;
+        halves[1].transform.parent = slots[1].transform;
+        Host.Frame();
+        Scene.Click(halves[1]);
+        Assert.Equal(Scene.Res("Circle_active"), slots[1].Sprite());
+        Scene.Click(halves[1]);
+        halves[0].transform.parent = slots[0].transform;
         Host.Frame();
         Scene.Click(halves[0]);
         Assert.False(Key.can_open);
