@@ -105,10 +105,11 @@ public class setInScreen : MonoBehaviour
             screenMin = new Vector3(screenMin.x, screenMin.y, 0);
             screenMax = new Vector3(screenMax.x, screenMax.y, 0);
 
-            // offsetX and offsetY are overwritten in place, changing them from fractions of the
-            // visible span into world units. For example, 0.35 of a 10-unit-wide view gives 3.5.
-            offsetX = offsetX * (screenMax.x - screenMin.x);
-            offsetY = offsetY * (screenMax.y - screenMin.y);
+            // offsetX and offsetY are fractions of the visible span, turned into world units here
+            // and left as fractions in the fields for the next enable. For example, 0.35 of a
+            // 10-unit-wide view gives 3.5.
+            float offsetX = this.offsetX * (screenMax.x - screenMin.x);
+            float offsetY = this.offsetY * (screenMax.y - screenMin.y);
             if (myOrientation == orientation.center)
                 transform.position = Vector3.zero;
             else if (myOrientation == orientation.left)

@@ -57,6 +57,9 @@ public class EffectsTests
         foreach (var (placed, at) in cases) Assert.True(placed.transform.position == at, placed.name + " at " + placed.transform.position);
         Assert.Equal(new Vector3(2, 3, 1), cases[12].Item1.transform.localScale);
         Assert.True(cases[13].Item1.transform.localScale == new Vector3(w, 10, 1));
+        cases[0].Item1.SetActive(false);
+        cases[0].Item1.SetActive(true);
+        Assert.True(cases[0].Item1.transform.position == cases[0].Item2);
 
         MainCamera("Level_10");
         new GameObject("Camera").AddComponent<Camera>().transform.position = new Vector3(100, 0, -10);
