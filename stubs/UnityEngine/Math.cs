@@ -12,6 +12,7 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static int Abs(int i) { return Math.Abs(i); }
+        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
     }
 
