@@ -64,6 +64,7 @@ public class ColorCheck : MonoBehaviour
 
 			// aobj stands for alpha zero objects
 			List<Color> aobj = texture.GetPixels(0, 0, texture.width, texture.height).Where(x => x.a == 0).ToList();
+			Destroy(texture);
 			// The shape is revealed when fewer than (100 - ColorPercentage)% of pixels are still
 			// fully transparent. For example, a 1000x500 target with ColorPercentage 80 needs
 			// fewer than 100000 zero-alpha pixels.
