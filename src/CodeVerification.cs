@@ -22,6 +22,7 @@ public class CodeVerification : MonoBehaviour {
 	/// box_array_cam.
 	/// </summary>
 	void OnEnable() {
+		open = false;
 		GenerateCodes();
 	}
 
@@ -63,8 +64,8 @@ public class CodeVerification : MonoBehaviour {
 				}
 			}
 			Debug.Log(sum);
-			// A matching sum opens the lock only once keyEventCompleted is also set. The check
-			// repeats every frame until destroy() sets open.
+			// A matching sum opens the lock only once keyEventCompleted is also set. destroy()
+			// sets open before its wait, so the check starts it once; each enable clears open.
 			if( sum==codeToMatch && Camera.main.GetComponent<Main_3>().keyEventCompleted) {
 				StartCoroutine(destroy());
 			}
@@ -75,6 +76,7 @@ public class CodeVerification : MonoBehaviour {
 	}
 
 	IEnumerator destroy() {
+		open = true;
 		yield return new WaitForSeconds(0.2f);
 		// Scene 23 makes SetSprite start Level_clear.
 		Main_3.current=23;
@@ -82,7 +84,6 @@ public class CodeVerification : MonoBehaviour {
 		Camera.main.GetComponent<Main_3>().EnableDisable();
 		for(int i = 0; i<5; i++) {
 			Destroy(box_array[i]);
-			open = true;
 		}
 	}
 

@@ -64,11 +64,11 @@ public class Layer16 : MonoBehaviour {
 	}
 
 	IEnumerator destroy(){
+		// open stops the sum check from starting this coroutine again.
+		open = true;
 		yield return new WaitForSeconds(0.3f);
 		for(int i = 0 ; i < 5 ; i++){
 			Destroy(box_array[i]);
-			// open stops the sum check from starting this coroutine again.
-			open = true;
 			Gameplay_2.current = 18;
 			Camera.main.GetComponent<Main_2>().SetSprite();
 		}
