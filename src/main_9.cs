@@ -365,8 +365,12 @@ public class Main_9 : MonoBehaviour
 
             Layer_array[13].GetComponent<Object_Listener>().OnObjectOnMouseUpAsButton += delegate
             {
-                golden.AddComponent<SelectObjects>();
-                golden.GetComponent<SelectObjects>().SelectAnimation();
+                // As with the key, the SelectObjects check stops the gold from being picked up twice.
+                if (golden.GetComponent<SelectObjects>() == null)
+                {
+                    golden.AddComponent<SelectObjects>();
+                    golden.GetComponent<SelectObjects>().SelectAnimation();
+                }
             };
 
             // Door_4 needs the gold item selected. Opening it leads to the success scene.
