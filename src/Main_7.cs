@@ -18,7 +18,7 @@ public class Main_7 : MonoBehaviour
     bool key1_selected, key2_selected, page1_selected, page2_selected, key_selected;
     public bool page_selected;
     int a, b;
-    bool circlular;
+    bool circular;
     //depth
     public struct check_depth_struct
     {
@@ -72,9 +72,9 @@ public class Main_7 : MonoBehaviour
             if (current == 18)
             {
                 // The exact comparison with 0 depends on Rotator keeping ring angles at whole
-                // multiples of 60. circlular stops open() from being started again on every frame
+                // multiples of 60. circular stops open() from being started again on every frame
                 // while it waits.
-                if (Layer_array[18].transform.FindChild("1").eulerAngles.z == 0 && Layer_array[18].transform.FindChild("2").eulerAngles.z == 0 && Layer_array[18].transform.FindChild("3").gameObject.activeInHierarchy && !circlular)
+                if (Layer_array[18].transform.FindChild("1").eulerAngles.z == 0 && Layer_array[18].transform.FindChild("2").eulerAngles.z == 0 && Layer_array[18].transform.FindChild("3").gameObject.activeInHierarchy && !circular)
                 {
                     StartCoroutine(open());
                 }
@@ -436,12 +436,12 @@ public class Main_7 : MonoBehaviour
     }
     /// <summary>
     /// Waits 2 seconds, then checks the rings again, so turning a ring during the wait cancels the
-    /// opening. circlular stays true on success, and is reset only on failure so Update can try
+    /// opening. circular stays true on success, and is reset only on failure so Update can try
     /// again.
     /// </summary>
     IEnumerator open()
     {
-        circlular = true;
+        circular = true;
         Debug.Log("Here");
         yield return new WaitForSeconds(2);
         if (Layer_array[18].transform.FindChild("1").eulerAngles.z == 0 && Layer_array[18].transform.FindChild("2").eulerAngles.z == 0)
@@ -454,7 +454,7 @@ public class Main_7 : MonoBehaviour
         }
         else
         {
-            circlular = false;
+            circular = false;
         }
     }
     public void destroy_box()

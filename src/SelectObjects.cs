@@ -21,7 +21,7 @@ public class SelectObjects : MonoBehaviour {
 
     bool placeObjAnim = false;
 
-	GameObject placeDestimationObj;
+	GameObject placeDestinationObj;
 
 	public GameObject[] circle_array;
 
@@ -80,7 +80,7 @@ public class SelectObjects : MonoBehaviour {
         if (placeObjAnim == true)
         {
             // The doubled t reaches the destination in half a second.
-            transform.position = Vector3.Lerp(transform.position, placeDestimationObj.transform.position, (Time.time - placeObjAnimTime)*2.0f);
+            transform.position = Vector3.Lerp(transform.position, placeDestinationObj.transform.position, (Time.time - placeObjAnimTime)*2.0f);
             transform.localScale = Vector3.Lerp(1.0f * Vector3.one, 1.0f * Vector3.one, Time.time - placeObjAnimTime);
         }
         }
@@ -185,13 +185,13 @@ public class SelectObjects : MonoBehaviour {
         try
         {
             Debug.Log("placeObj called");
-                placeDestimationObj = destinationObj;
+                placeDestinationObj = destinationObj;
                 placeObjAnimTime = Time.time;
                 placeObjAnim = true;
 
                 // Detaches first, then parents under the pot target.
                 this.transform.parent = null;
-                this.transform.parent = placeDestimationObj.transform;
+                this.transform.parent = placeDestinationObj.transform;
 
 
                 if (this.gameObject.name == "Shapes_Square")
