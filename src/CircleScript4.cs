@@ -39,15 +39,15 @@ public class CircleScript4 : MonoBehaviour
 		{
 			if(gameObject.transform.childCount!=0)
 			{
-				bool get=false;
-				// get is true when the slot shows the plain circle sprite, that is, it is not yet
-				// highlighted.
+				bool enable=false;
+				// enable is true when the slot shows the plain circle sprite, that is, it is not
+				// yet highlighted.
 				if(gameObject.GetComponent<SpriteRenderer> ().sprite == Circle_sprite)
 				{
-					get=true;
+					enable=true;
 				}
 				// Substring(6) takes the slot number from a name like "Circle3".
-				Camera.main.GetComponent<Main_4> ().Circle_Hover(gameObject.name.Substring (6),get);
+				Camera.main.GetComponent<Main_4> ().Circle_Hover(gameObject.name.Substring (6),enable);
 
 			 }
 		}

@@ -24,13 +24,13 @@ public class Circle_Script_2 : MonoBehaviour {
 		try{
 			if(gameObject.transform.childCount != 0){
 				
-				bool bo = false;
+				bool enable = false;
 				if( gameObject.GetComponent<SpriteRenderer>().sprite == Circle_sprite){
-					bo = true;
+					enable = true;
 				}
-				// The name after its first six characters is passed, e.g. "Circle3" gives "3". bo
-				// tells whether the plain sprite is showing.
-				Camera.main.GetComponent<Main_2>().Circle_Hover(gameObject.name.Substring(6),bo);
+				// The name after its first six characters is passed, e.g. "Circle3" gives "3".
+				// enable tells whether the plain sprite is showing.
+				Camera.main.GetComponent<Main_2>().Circle_Hover(gameObject.name.Substring(6),enable);
 			}
 			
 		}
