@@ -82,8 +82,7 @@ public class Main : MonoBehaviour {
             Disable_All_Sprite();
             Layer1.SetActive(true);
 
-            GameObject Sound_bg = GameObject.Find("Sound_bg");
-            Sound_bg.GetComponent<AudioSource>().mute = false;
+            GameObject.Find("Sound_bg").GetComponent<AudioSource>().mute = false;
             levelTime =0 ;
         }
         catch (System.Exception ex) {

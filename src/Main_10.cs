@@ -45,8 +45,7 @@ public class Main_10 : MonoBehaviour {
 	        this.Pause = GameObject.Find("Pause");
 	        this.Smoke = GameObject.Find("Smoke");
 
-	        GameObject obj = GameObject.Find("Sound_bg");
-	        obj.GetComponent<AudioSource>().mute = false;
+	        GameObject.Find("Sound_bg").GetComponent<AudioSource>().mute = false;
 		}
 		catch(System.Exception e){
 			ExceptionReport.ShowAlert(e.ToString(), e.Message.ToString());

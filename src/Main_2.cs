@@ -98,8 +98,7 @@ public class Main_2 : MonoBehaviour
 	
 		Layer1.SetActive (true);
 		// Throws if no object named Sound_bg is in the scene.
-		GameObject m = GameObject.Find ("Sound_bg");
-		m.GetComponent<AudioSource> ().mute = false;
+		GameObject.Find ("Sound_bg").GetComponent<AudioSource> ().mute = false;
 	}
 
 

@@ -87,8 +87,7 @@ public class Main_3 : MonoBehaviour {
 		triangleDone = false;
 		EnableDisable();
 
-			GameObject tmp3= GameObject.Find("Sound_bg");
-			tmp3.GetComponent<AudioSource>().mute = false;
+			GameObject.Find("Sound_bg").GetComponent<AudioSource>().mute = false;
 		}
 		catch(Exception e) {
 			ExceptionReport.ShowAlert(e.ToString(),e.Message.ToString() );

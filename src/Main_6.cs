@@ -41,8 +41,7 @@ public class Main_6 : MonoBehaviour {
 		SetSprite();
 		delegate_management();
 
-		GameObject m_bg = GameObject.Find("Sound_bg");
-		m_bg.GetComponent<AudioSource>().mute = false;
+		GameObject.Find("Sound_bg").GetComponent<AudioSource>().mute = false;
 	}
 
 	void Update() {

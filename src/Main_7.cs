@@ -56,8 +56,7 @@ public class Main_7 : MonoBehaviour
             // GameObject.Find returns only active objects.
             page.SetActive(false);
             key_gold.SetActive(false);
-            GameObject Object = GameObject.Find("Sound_bg");
-            Object.GetComponent<AudioSource>().mute = false;
+            GameObject.Find("Sound_bg").GetComponent<AudioSource>().mute = false;
         }
         catch (System.Exception ex)
         {

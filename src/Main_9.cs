@@ -54,8 +54,7 @@ public class Main_9 : MonoBehaviour
         delegate_management();
         
         //Game Sound ...
-        GameObject go_sound = GameObject.Find("Sound_bg");
-        go_sound.GetComponent<AudioSource>().mute = false;
+        GameObject.Find("Sound_bg").GetComponent<AudioSource>().mute = false;
     }
 
     void Update()
