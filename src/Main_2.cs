@@ -259,7 +259,7 @@ public class Main_2 : MonoBehaviour
 					if (box_array [i] == null) {
 						// Lays the five boxes 1.5 apart from x = -2.5 to 3.5. Boxes that already
 						// exist are kept, so their digits survive a return to this scene.
-						box_array [i] = Instantiate (Box, new Vector3 ((float)i * 1.5f - 2.5f, -1f, 0f), Quaternion.identity) as GameObject;
+						box_array [i] = Instantiate (Box, new Vector3 (i * 1.5f - 2.5f, -1f, 0f), Quaternion.identity) as GameObject;
 					}
 				}
 			}

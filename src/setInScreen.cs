@@ -47,7 +47,7 @@ public class setInScreen : MonoBehaviour
         {
             // The ratio is rounded to two decimals before the thresholds are checked. For example,
             // 1920x1080 gives 1.78, so "Text" gets offsetX 0.35.
-            Aspect_ratio = (Screen.width * 1.0f / Screen.height) * 1.0f;
+            Aspect_ratio = Screen.width * 1.0f / Screen.height;
             Aspect_ratio = (float)System.Math.Round(Aspect_ratio, 2);
 
             if (gameObject.name == "Text")
