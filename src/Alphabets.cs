@@ -19,13 +19,13 @@ public class Alphabets : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Moves this object into the first empty slot among "1_obj".."7_obj". min = 7 means every slot
-	/// is full, and the object stays put.
+	/// Moves this object into the first empty slot among "1_obj".."7_obj". min = circle_array.Length
+	/// means every slot is full, and the object stays put.
 	/// </summary>
 	public void Circle_Sorting()
 	{
 		try {
-			min = 7;
+			min = circle_array.Length;
 			for (int i = 0; i < circle_array.Length; i++) {
 				if (circle_array [i] != null && circle_array [i].transform.childCount == 0) {
 					min = i;
